@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// The custom property drawer attribute.
+internal class SortingLayerAttribute : PropertyAttribute
+{
+}
