@@ -422,7 +422,7 @@ public class GameMainManager : GameManager
     }
     public void SNS_SocialPush()
     {
-        SocialManager.Instance.call_SNS(1, "スコア：" + TapPanelCount + "祝");
+        SocialManager.Instance.call_SNS(0, "スコア：" + TapPanelCount + "祝");
     }
 
     /// <summary>

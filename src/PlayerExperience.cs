@@ -26,6 +26,7 @@ public class PlayerExperience : MonoBehaviour {
     /// </summary>
     private void Init_Experience()
     {
-
+        uil_Text_UserLevel.text = (Ex / MaxExUpLine + 1).ToString();
+        uis_Bar_Color.value = (Ex % MaxExUpLine) / (float)MaxExUpLine;
     }
 }

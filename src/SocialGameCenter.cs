@@ -15,6 +15,12 @@ public class SocialGameCenter : MonoBehaviour
 											 "Ranking_EndlessHighScore",
 										     };
 
+	void Start()
+	{
+		Social.localUser.Authenticate(ProcessAuthentication);
+		Social.LoadAchievements(ProcessLoadedAchievements);
+	}
+
 	private static void ProcessAuthentication(bool success)
 	{
 		if (success)
