@@ -239,12 +239,12 @@ namespace UnityEngine
             Time.time += Step;
             foreach (Behaviour b in Live())
             {
-                if (b.started || !b.enabled) continue;
+                if (b.started) continue;
                 b.started = true;
                 Send(b, "Start");
             }
             foreach (Behaviour b in Live())
-                if (b.started && b.enabled && !b.destroyed && b.gameObject.activeInHierarchy) Send(b, "Update");
+                if (b.started) Send(b, "Update");
             RunCoroutines(false);
             RunCoroutines(true);
             if (PendingLoad == null) return;
@@ -397,15 +397,13 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1;
         public bool loop;
-        public bool isPlaying;
-        public void Play() { isPlaying = true; Debug.Log("Sound play " + clip?.name); }
-        public void Stop() { isPlaying = false; Debug.Log("Sound stop " + clip?.name); }
+        public void Play() => Debug.Log("Sound play " + clip?.name);
+        public void Stop() => Debug.Log("Sound stop " + clip?.name);
     }
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 
     public class Renderer : Component
