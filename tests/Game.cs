@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 
@@ -14,11 +15,12 @@ namespace Tests
         /// <summary>A new install: an empty save folder.</summary>
         public static void Install() => Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
 
-        /// <summary>Starts the app on the title and lets its fade-in end; returns what it printed.</summary>
+        /// <summary>Starts the app (its static flags as at a new start) on the title and lets its fade-in end; returns what it printed.</summary>
         public static string Start(params string[] commands)
         {
             Engine.Reset();
             TopSceneController.TopAwakeFlg = false;
+            typeof(GameManager).GetField("AwakeFlg", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
             return Play(() => Program.Start(), commands.Prepend("wait 1").ToArray());
         }
 

@@ -23,6 +23,7 @@ namespace Tests
             Assert.Contains("play SE_Great", Play("click " + panel));
             Assert.Equal("01", Text("Label_TapPanel"));
             Assert.Empty(Panels("Play_Panel1"));
+            Assert.DoesNotContain("SE_NoGreat", TapOther());
             Play("wait 1.1");
             Assert.Single(Panels("Play_Panel1"));
 
@@ -33,7 +34,7 @@ namespace Tests
             Play("wait 1");
             Assert.False(Shown("Label_TimeEf"));
 
-            Play("click Btn_Pause");
+            Assert.Contains("play SE_Button", Play("click Btn_Pause"));
             TapOther();
             Play("click " + Panels("Play_Panel1").Single());
             Assert.Equal("01", Text("Label_TapPanel"));
