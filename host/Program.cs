@@ -32,8 +32,9 @@ namespace Host
             switch (words.Length > 0 ? words[0] : "")
             {
                 case "click":
-                    GameObject target = GameObject.Find(words.Length > 1 ? words[1] : "");
-                    if (target == null) Console.WriteLine("No active object " + (words.Length > 1 ? words[1] : ""));
+                    string name = words.Length > 1 ? words[1] : "";
+                    GameObject target = GameObject.Find(name);
+                    if (target == null) Console.WriteLine("No active object " + name);
                     else target.SendMessage("OnClick");
                     Engine.Frame();
                     break;

@@ -54,7 +54,9 @@ namespace Host
 
         static T Tween<T>(GameObject go, GameObject receiver = null, string call = null, bool playing = false) where T : UITweener
         {
-            T tween = Set(go.AddComponent<T>(), "eventReceiver", receiver, "callWhenFinished", call);
+            T tween = go.AddComponent<T>();
+            tween.eventReceiver = receiver;
+            tween.callWhenFinished = call;
             tween.enabled = playing;
             return tween;
         }
