@@ -197,6 +197,8 @@ public class GameMainManager : GameManager
     {
         GameObjViewSetting(true, false, false);
 
+        App_MainManager.Instance.LoadALLData();
+
         if(enumGameMode.Normal == App_MainManager.Instance.emGameMode)
         {
             HighScore = App_MainManager.Instance.NormalHighScore;
@@ -217,8 +219,6 @@ public class GameMainManager : GameManager
         // Starts paused and not started; GamePLayStart begins the run.
         Flg_GamePaused = true;
         Flg_GameStart = false;
-
-        App_MainManager.Instance.LoadALLData();
 
         timer = MAX_GAMETIME;
         TapPanelCount = 0;
