@@ -44,7 +44,7 @@ public class ReturnPanelManager : MonoBehaviour {
         OldPanelCount = MaxPanelCount;
         PanelIndexCount = MaxPanelCount;
 
-        for (int i = 0; i < PanelIndexCount; i++)
+        for (int i = 0; i < MaxPanelCount; i++)
         {
             // Picks from the indices still left; removing the pick keeps a panel from being
             // flipped twice.

@@ -66,6 +66,9 @@ namespace Tests
             Install();
             Start("click Btn_Endless", "wait 1");
             Assert.Equal("9:80", Text("Label_ElapsedTime"));
+            GameMainManager.Instance.Instance_RPanel(0, 3);
+            Assert.Equal(3, Panels("Play_Panel1").Length);
+            GameMainManager.Instance.Instance_RPanel(0, 1);
             Play("click StartWall", "wait 1.1");
             TapOther();
             for (int level = 1; level < 46; level++)
