@@ -46,7 +46,11 @@ public class SocialManager : MonoBehaviour {
 	
 	public void call_ReviewURL()
 	{
+#if UNITY_IOS && !UNITY_EDITOR
+		Application.OpenURL(iOS_URL);
+#else
 		Application.OpenURL(Android_URL);
+#endif
 	}
 
 	public void call_SNS_Default()
@@ -89,6 +93,8 @@ public class SocialManager : MonoBehaviour {
 
 #if UNITY_ANDROID && !UNITY_EDITOR
 		int OS_Type =1;
+#elif UNITY_IOS && !UNITY_EDITOR
+		int OS_Type =2;
 #else
 		int OS_Type =0;
 #endif
@@ -117,9 +123,13 @@ public class SocialManager : MonoBehaviour {
 		{
 			//ファイルアクセスパス
 			string Path = "file://" + Application.dataPath + "/StreamingAssets/" + m_stPicPath;
+#if UNITY_ANDROID && !UNITY_EDITOR
 			//Android専用
 			Path = "jar:file://" + Application.dataPath + "!/assets/" + m_stPicPath;
-			// まずはPath（jarの中、アプリケーションパスは読み取り専用のため）を読み込む
+#elif UNITY_IOS && !UNITY_EDITOR
+			Path = "file://" + Application.dataPath + "/Raw/" + m_stPicPath;
+#endif
+			// まずはPath（Androidではjarの中、アプリケーションパスは読み取り専用のため）を読み込む
 			using (WWW www = new WWW(Path))
 			{
 				yield return StartCoroutine(WWW_TimeOutCheck(www, 10.0f));
