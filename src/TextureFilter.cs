@@ -80,27 +80,26 @@ public class TextureFilter : MonoBehaviour
 
         Color[] dColBuffOut = new Color[fBuff.Length];
 
-        // The outer index runs over columns (x) and the inner one over rows (y), despite the
-        // names; pixels are indexed as x + y*width.
-        for (int nrHei = 0; nrHei < nrWidth; nrHei++)
+        // Pixels are indexed as x + y*width.
+        for (int nrWid = 0; nrWid < nrWidth; nrWid++)
         {
-            for (int nrWid = 0; nrWid < nrHeight; nrWid++)
+            for (int nrHei = 0; nrHei < nrHeight; nrHei++)
             {
                 float fWk = 0.0f;
                 for (int nrIdx = 0; nrIdx < nrArraySize; nrIdx++)
                 {
-                    int nrGaus = nrWid + nrIdx - center;
+                    int nrGaus = nrHei + nrIdx - center;
 
                     //負の値とはみ出た値は無視する
                     if (nrGaus < 0 || nrGaus >= nrHeight) continue;
 
                     // Samples beyond the edge are skipped rather than clamped, so border pixels
                     // lose weight and come out more transparent.
-                    fWk += fWeight[nrIdx] * fBuff[nrHei + nrGaus * nrWidth];
+                    fWk += fWeight[nrIdx] * fBuff[nrWid + nrGaus * nrWidth];
                 }
 
                 //重み付けされた値の合計を代入
-                fBuffOut[nrHei + nrWid * nrWidth] = fWk;
+                fBuffOut[nrWid + nrHei * nrWidth] = fWk;
             }
         }
 
@@ -108,37 +107,37 @@ public class TextureFilter : MonoBehaviour
 
         //横方向
         //縦方向で加工された配列を使う
-        for (int nrHei = 0; nrHei < nrWidth; nrHei++)
+        for (int nrWid = 0; nrWid < nrWidth; nrWid++)
         {
-            for (int nrWid = 0; nrWid < nrHeight; nrWid++)
+            for (int nrHei = 0; nrHei < nrHeight; nrHei++)
             {
 
 
                 float fWk = 0.0f;
                 for (int nrIdx = 0; nrIdx < nrArraySize; nrIdx++)
                 {
-                    int nrGaus = nrHei + nrIdx - center;
+                    int nrGaus = nrWid + nrIdx - center;
 
                     //負の値とはみ出た値は無視する
                     if (nrGaus < 0 || nrGaus >= nrWidth) continue;
 
-                    fWk += fWeight[nrIdx] * fBuffOut[nrGaus + nrWid * nrWidth];
+                    fWk += fWeight[nrIdx] * fBuffOut[nrGaus + nrHei * nrWidth];
                 }
                 // Writes white with the blurred alpha, so the output suits use as a soft mask.
-                dColBuffOut[nrHei + nrWid * nrWidth] = new Color(1, 1, 1, fWk);
+                dColBuffOut[nrWid + nrHei * nrWidth] = new Color(1, 1, 1, fWk);
             }
         }
 
 
         // Created with the default format and mipmaps; Apply uploads the pixels so the texture can
         // be drawn.
-        Texture2D sak = new Texture2D(nrWidth, nrHeight);
-        sak.SetPixels(dColBuffOut);
-        sak.Apply();
+        Texture2D TexOut = new Texture2D(nrWidth, nrHeight);
+        TexOut.SetPixels(dColBuffOut);
+        TexOut.Apply();
 
 
 
-        return sak;
+        return TexOut;
 
 
 
