@@ -150,12 +150,12 @@ public class AdsViewSeting : MonoBehaviour
 
 	private void AdsIconDisplaySizeRatio ()
 	{
-		float mRatio = MyMethod.GreatestCommonDivisor (Screen.height, Screen.width);
-		float mWidth = Screen.height / mRatio;//横比率
-		float mHeiht = Screen.width / mRatio;//縦比率
+		float mDivisor = MyMethod.GreatestCommonDivisor (Screen.height, Screen.width);
+		float mHeight = Screen.height / mDivisor;//縦比率
+		float mWidth = Screen.width / mDivisor;//横比率
 		// Height/width reduced by their GCD, so this is just height over width: 1080x1920 gives
 		// 1.78 and enables the large icon, 768x1024 gives 1.33 and does not. Computed once, in
 		// Awake.
-		AdsIconDisplaySizeViewFlg = (mWidth / mHeiht >= 1.64f) ? true : false; //大型の表示ボタン
+		AdsIconDisplaySizeViewFlg = mHeight / mWidth >= 1.64f; //大型の表示ボタン
 	}
 }
