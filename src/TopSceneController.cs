@@ -1,4 +1,3 @@
-using System.Security.Cryptography.X509Certificates;
 using UnityEngine;
 
 public class TopSceneController : GameManager
@@ -99,8 +98,7 @@ public class TopSceneController : GameManager
     private void SoundSetting_Volume()
     {
         // Toggles between exactly 0 and 1, so a volume such as 0.5 becomes 0.
-        float f = AudioManager.Instance.AudioVolumeReturn()==0 ?1:0;
-        AudioManager.Instance.AudioVolumeSet(f);
+        AudioManager.Instance.AudioVolumeSet(AudioManager.Instance.AudioVolumeReturn()==0 ?1:0);
 
     }
 
