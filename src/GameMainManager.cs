@@ -492,9 +492,6 @@ public class GameMainManager : GameManager
         {
             am_GamePlayPanelRote.Play();
         }
-        else
-        {
-        }
         BtnActController.GameButtonFlg = true;
     }
 
